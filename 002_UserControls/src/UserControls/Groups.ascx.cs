@@ -42,7 +42,7 @@ namespace ShtatInfo.UserControls
                 if (selectedUserGrid == string.Empty)
                 {
                     // если ничего не приехало, то текущий пользователь именно
-                    account = Request.LogonUserIdentity.Name; // текущий пользователь
+                    account = HttpContext.Current.User.Identity.Name; // текущий пользователь
 
                     gvGroups.JSProperties["cp_currUser"] = account;
                 }

@@ -91,7 +91,7 @@ namespace ShtatInfo.UserControls
 
             // ПРОВЕРКА - апрува на просмотр аккаутов
             bool isAccessAllAccounts = true;
-            string curUser = Request.LogonUserIdentity.Name.ToUpper().Replace("MIVELIX-HQ\\", "");
+            string curUser = HttpContext.Current.User.Identity.Name.ToUpper().Replace("MIVELIX-HQ\\", "");
 
             if (!isAccessAllAccounts)
             {
@@ -130,7 +130,7 @@ namespace ShtatInfo.UserControls
         {
             // формируем виджет - информация о пользователях в диалоге
             ActiveDirectoryHelper adhelper = new ActiveDirectoryHelper(true);
-            GoodStructure gStruct = adhelper.getDataForCurrentUser(Request.LogonUserIdentity.Name, ConfigurationManager.AppSettings["ListItem1Value"], "exact");
+            GoodStructure gStruct = adhelper.getDataForCurrentUser(HttpContext.Current.User.Identity.Name, ConfigurationManager.AppSettings["ListItem1Value"], "exact");
             if (gStruct == null) { return; }
 
 
@@ -184,7 +184,7 @@ namespace ShtatInfo.UserControls
 
                 // проверка - разрешен ли вывод аккаунтов для выбранных пользаков и кнопок 
                 bool isAccessAllAccounts = Security.Security.IsAccess(sector, ConfigurationManager.AppSettings["AccessAllAccounts"]);
-                string curUser = Request.LogonUserIdentity.Name.ToUpper().Replace("MIVELIX-HQ\\", "");
+                string curUser = HttpContext.Current.User.Identity.Name.ToUpper().Replace("MIVELIX-HQ\\", "");
 
                 if (!isAccessAllAccounts)
                 {

@@ -38,7 +38,7 @@ namespace ShtatInfo.UserControls
         private bool isAccessAllAccounts()
         {
             string sector = (Session["sector" + HttpContext.Current.Items["guid"]] == null) ? string.Empty : Session["sector" + HttpContext.Current.Items["guid"]].ToString();
-            string curUser = Request.LogonUserIdentity.Name.ToUpper().Replace("MIVELIX-HQ\\", "");
+            string curUser = HttpContext.Current.User.Identity.Name.ToUpper().Replace("MIVELIX-HQ\\", "");
 
             if (sector == null) { return false; }
 
