@@ -115,6 +115,7 @@ namespace DevExpress.Web.ASPxGridView
         private readonly Dictionary<string, object> jsProperties = new Dictionary<string, object>();
         private readonly Dictionary<DataRowView, Control> cells = new Dictionary<DataRowView, Control>();
         private DataTable data;
+        private DataView shownRows = new DataView();
 
         public event ASPxGridViewCustomCallbackEventHandler CustomCallback;
         public event EventHandler BeforePerformDataSelect;
@@ -212,7 +213,8 @@ namespace DevExpress.Web.ASPxGridView
             Controls.Clear();
             cells.Clear();
             int index = 0;
-            foreach (DataRowView row in VisibleRows())
+            shownRows = VisibleRows();
+            foreach (DataRowView row in shownRows)
             {
                 foreach (GridViewDataColumn column in columns)
                 {
@@ -232,6 +234,7 @@ namespace DevExpress.Web.ASPxGridView
         private Control AddTemplate(ITemplate template, GridViewDataItemTemplateContainer container)
         {
             template.InstantiateIn(container);
+            container.EnableViewState = false;
             Controls.Add(container);
             container.DataBind();
             return container;
@@ -247,7 +250,7 @@ namespace DevExpress.Web.ASPxGridView
                 writer.Write("<th>{0}</th>", Page.Server.HtmlEncode(column.Caption ?? column.FieldName));
             writer.Write("</tr>");
             int templateIndex = 0;
-            foreach (DataRowView row in VisibleRows())
+            foreach (DataRowView row in shownRows)
             {
                 string key = Convert.ToString(row[KeyFieldName]);
                 writer.Write("<tr data-key=\"{0}\">", Page.Server.HtmlEncode(key));
