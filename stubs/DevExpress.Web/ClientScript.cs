@@ -13,9 +13,15 @@ namespace DevExpress.Web
             " grid: function (uid, p) { p.PerformCallback = function (arg) { __doPostBack(uid, 'C' + arg); }; return p; }\n" +
             "};\n";
 
+        /// <summary>The name of the control's client object: its ClientInstanceName, else its ClientID.</summary>
+        public static string Name(Control control, string clientInstanceName)
+        {
+            return string.IsNullOrEmpty(clientInstanceName) ? control.ClientID : clientInstanceName;
+        }
+
         public static void Register(Control control, string clientInstanceName, string clientObject)
         {
-            string name = string.IsNullOrEmpty(clientInstanceName) ? control.ClientID : clientInstanceName;
+            string name = Name(control, clientInstanceName);
             control.Page.ClientScript.RegisterClientScriptBlock(typeof(ClientScript), "dx", Library, true);
             control.Page.ClientScript.RegisterStartupScript(typeof(ClientScript), control.UniqueID, "window['" + name + "'] = " + clientObject + ";", true);
         }

@@ -113,7 +113,8 @@ namespace DevExpress.Web.ASPxGridView
         private readonly ASPxGridViewDetailSettings settingsDetail = new ASPxGridViewDetailSettings();
         private readonly GridViewTemplates templates = new GridViewTemplates();
         private readonly Dictionary<string, object> jsProperties = new Dictionary<string, object>();
-        private readonly Dictionary<DataRowView, Control> cells = new Dictionary<DataRowView, Control>();
+        // the instantiated templates of the shown rows: by row and column, and by row and null for the detail row
+        private readonly Dictionary<Tuple<DataRowView, GridViewDataColumn>, Control> templated = new Dictionary<Tuple<DataRowView, GridViewDataColumn>, Control>();
         private DataTable data;
         private DataView shownRows = new DataView();
 
@@ -211,7 +212,7 @@ namespace DevExpress.Web.ASPxGridView
         {
             base.OnPreRender(e);
             Controls.Clear();
-            cells.Clear();
+            templated.Clear();
             int index = 0;
             shownRows = VisibleRows();
             foreach (DataRowView row in shownRows)
@@ -219,11 +220,11 @@ namespace DevExpress.Web.ASPxGridView
                 foreach (GridViewDataColumn column in columns)
                 {
                     if (column.DataItemTemplate != null && column.Visible)
-                        AddTemplate(column.DataItemTemplate, new GridViewDataItemTemplateContainer(row, index));
+                        templated[Tuple.Create(row, column)] = AddTemplate(column.DataItemTemplate, new GridViewDataItemTemplateContainer(row, index));
                 }
                 object key = row[KeyFieldName];
                 if (HasDetailRow && ExpandedKeys.Contains(key.ToString()))
-                    cells[row] = AddTemplate(Templates.DetailRow, new GridViewDetailRowTemplateContainer(row, index, key));
+                    templated[Tuple.Create(row, (GridViewDataColumn)null)] = AddTemplate(Templates.DetailRow, new GridViewDetailRowTemplateContainer(row, index, key));
                 index++;
             }
             string properties = new JavaScriptSerializer().Serialize(jsProperties);
@@ -249,13 +250,12 @@ namespace DevExpress.Web.ASPxGridView
             foreach (GridViewDataColumn column in shown)
                 writer.Write("<th>{0}</th>", Page.Server.HtmlEncode(column.Caption ?? column.FieldName));
             writer.Write("</tr>");
-            int templateIndex = 0;
             foreach (DataRowView row in shownRows)
             {
                 string key = Convert.ToString(row[KeyFieldName]);
                 writer.Write("<tr data-key=\"{0}\">", Page.Server.HtmlEncode(key));
                 Control detail;
-                cells.TryGetValue(row, out detail);
+                templated.TryGetValue(Tuple.Create(row, (GridViewDataColumn)null), out detail);
                 if (HasDetailRow)
                     writer.Write("<td><a href=\"{0}\">{1}</a></td>", Page.Server.HtmlEncode(Page.ClientScript.GetPostBackClientHyperlink(this, "E" + key)), detail == null ? "+" : "-");
                 foreach (GridViewDataColumn column in shown)
@@ -263,7 +263,7 @@ namespace DevExpress.Web.ASPxGridView
                     writer.Write("<td>");
                     object value = column.FieldName == null ? null : row[column.FieldName];
                     if (column.DataItemTemplate != null)
-                        Controls[templateIndex++].RenderControl(writer);
+                        templated[Tuple.Create(row, column)].RenderControl(writer);
                     else if (value is byte[])
                         writer.Write("<img src=\"data:image/png;base64,{0}\" />", Convert.ToBase64String((byte[])value));
                     else
@@ -275,7 +275,6 @@ namespace DevExpress.Web.ASPxGridView
                 {
                     writer.Write("<tr><td colspan=\"{0}\">", shown.Count + 1);
                     detail.RenderControl(writer);
-                    templateIndex++;
                     writer.Write("</td></tr>");
                 }
             }

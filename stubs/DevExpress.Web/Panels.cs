@@ -44,7 +44,7 @@ namespace DevExpress.Web.ASPxPopupControl
             writer.Write("<div id=\"{0}\" style=\"display:{1};position:fixed;top:5%;left:5%;right:5%;max-height:90%;overflow:auto;background:#fff;border:1px solid #888;padding:8px;z-index:10\">",
                 ClientID, shown ? "block" : "none");
             writer.Write("<div><b>{0}</b> <a href=\"javascript:void(0)\" onclick=\"window['{1}'].Hide()\">[x]</a></div>",
-                Page.Server.HtmlEncode(HeaderText), string.IsNullOrEmpty(ClientInstanceName) ? ClientID : ClientInstanceName);
+                Page.Server.HtmlEncode(HeaderText), DevExpress.Web.ClientScript.Name(this, ClientInstanceName));
             RenderChildren(writer);
             writer.Write("<input type=\"hidden\" id=\"{0}_v\" name=\"{1}$v\" value=\"{2}\" /></div>", ClientID, UniqueID, shown ? "1" : "");
         }
