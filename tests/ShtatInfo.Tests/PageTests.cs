@@ -50,9 +50,14 @@ namespace ShtatInfo.Tests
             Assert.DoesNotContain("&#39;E0&#39;", Search("ivanov", "2001", "таб. №", ";", "brarotia").Grid("Users1_gvSelUsers"));
 
             // users without mail: by sector (ivanov) or user list (smirnov)
-            Assert.Contains("color:black\">sidorova", Search("ivanov", "1004", "таб. №", ";", "main").Grid("Users1_gvSelUsers"));
-            Assert.Contains("color:black\">sidorova", Search("smirnov", "1004", "таб. №", ";", "main").Grid("Users1_gvSelUsers"));
+            Assert.Contains("color:black\">Сидорова Анна Павловна", Search("ivanov", "1004", "таб. №", ";", "main").Grid("Users1_gvSelUsers"));
+            Assert.Contains("color:black\">Сидорова Анна Павловна", Search("smirnov", "1004", "таб. №", ";", "main").Grid("Users1_gvSelUsers"));
             Assert.Contains("color:red\">1004", Search("petrov", "1004", "таб. №", ";", "main").Grid("Users1_gvSelUsers"));
+
+            // the account column: for the users of ViewAccountsUsers (ivanov), and for all in the BRAROTIA bank
+            Assert.Contains("<th>Учетная запись</th>", Search("ivanov", "1002", "таб. №", ";", "main").Grid("Users1_gvSelUsers"));
+            Assert.DoesNotContain("<th>Учетная запись</th>", Search("petrov", "1001", "таб. №", ";", "main").Grid("Users1_gvSelUsers"));
+            Assert.Contains("<th>Учетная запись</th>", Search("petrov", "2001", "таб. №", ";", "brarotia").Grid("Users1_gvSelUsers"));
         }
 
         [Fact]

@@ -90,7 +90,7 @@ namespace ShtatInfo.UserControls
             bool isAccessPhotosDepart = Security.Security.IsAccess(depart, ConfigurationManager.AppSettings["AccessPhotosDepart"]);
 
             // ПРОВЕРКА - апрува на просмотр аккаутов
-            bool isAccessAllAccounts = true;
+            bool isAccessAllAccounts = false;
             string curUser = HttpContext.Current.User.Identity.Name.ToUpper().Replace("MIVELIX-HQ\\", "");
 
             if (!isAccessAllAccounts)
