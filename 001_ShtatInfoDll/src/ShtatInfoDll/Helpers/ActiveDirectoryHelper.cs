@@ -449,7 +449,7 @@ namespace ShtatInfoDll.Helpers
             SearchResultCollection ret = null;
             string filter;
             string se;
-            DirectorySearcher forParam = dsearcher;
+            DirectorySearcher forParam = new DirectorySearcher(dsearcher.SearchRoot);
 
             try
             {
@@ -459,7 +459,7 @@ namespace ShtatInfoDll.Helpers
                     filter = "(&(objectClass=group){0})";
                 }
                 se = String.Empty;
-                dsearcher.PageSize = 30;
+                forParam.PageSize = 30;
                 string type2 = type;
                 switch (type2)
                 {
@@ -581,8 +581,8 @@ namespace ShtatInfoDll.Helpers
                         se += "(mail=*)";
                 }
                 filter = String.Format(filter, se);
-                dsearcher.Filter = filter;
-                ret = dsearcher.FindAll();
+                forParam.Filter = filter;
+                ret = forParam.FindAll();
                 resAcc = null;
                 if (ret != null && ret.Count > 0 && type == ActiveDirectoryHelper.c_group_name)
                 {
