@@ -115,6 +115,7 @@ namespace ShtatInfo.Tests
                 new[] { "depart_code", "depart_name", "fio", "tabnum", "name_casta" }.Select(c => row[c]));
             Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, ((byte[])row["fl"]).Take(4));
             Assert.Empty(new ShtatCSOTable(ConfigurationManager.AppSettings["PhotoQuery"], ConfigurationManager.AppSettings["DBConnect"], "9999").Rows);
+            Assert.Throws<DataException>(() => new ShtatCSOTable("select fio from nowhere where tabnum = :tabNum", ConfigurationManager.AppSettings["DBConnect"], "3001"));
         }
 
         [Fact]

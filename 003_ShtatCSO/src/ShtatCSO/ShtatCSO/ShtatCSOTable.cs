@@ -37,7 +37,8 @@ namespace ShtatCSO
             this.Columns.Add(name_casta, typeof(string));
             this.Columns.Add(fl, typeof(byte[]));
             this.PrimaryKey = new DataColumn[] { this.Columns[Id] };
-            this.loadDataFromDB(tabNum);
+            string error = this.loadDataFromDB(tabNum);
+            if (error != string.Empty) { throw new DataException(error); }
         }
 
         //Загрузка данных из БД с помощью соединения и запроса
@@ -56,10 +57,10 @@ namespace ShtatCSO
             //событие подгрузки данных
             mr.loadDataEvent += new MReader.LoadData(AddRow);
             //Чтение данных
-            result = mr.LoadFromDB(query, lstparam);
+            if (result == string.Empty) { result = mr.LoadFromDB(query, lstparam); }
             //Закрытие соединения
-            result = mr.CloseCon();
-            return result;
+            string closeResult = mr.CloseCon();
+            return result == string.Empty ? closeResult : result;
         }
         //Метод, вызываемый при событии подгрузки данных из БД
         private void AddRow(OracleDataReader reader)
