@@ -3,7 +3,7 @@
 # with Debian's mono-fastcgi-server4 behind nginx on 127.0.0.1.
 set -e
 cd "$(dirname "$0")"
-web=$PWD/002_UserControls/src
+web=$PWD/ShtatInfo
 run=${TMPDIR:-/tmp}/shtatinfo-web
 port=${PORT:-8080}
 bash stop.sh

@@ -3,7 +3,7 @@
 # setting, from nothing: the AD-like schema and the directory beside this script, slapadd into a fresh folder.
 set -e
 here=$(cd "$(dirname "$0")" && pwd)
-port=$(grep -o 'ADServerMain" value="127.0.0.1:[0-9]*' "$here/../../002_UserControls/src/Web.config" | cut -d: -f2)
+port=$(grep -o 'ADServerMain" value="127.0.0.1:[0-9]*' "$here/../../ShtatInfo/Web.config" | cut -d: -f2)
 run=${TMPDIR:-/tmp}/shtatinfo-ldap
 bash "$here/stop.sh"
 rm -rf "$run" && mkdir -p "$run/db"

@@ -107,7 +107,7 @@ namespace ShtatInfo.Tests
         [Fact]
         public void StaffRecordWithPhotoByTabNumber()
         {
-            AppDomain.CurrentDomain.SetData("DataDirectory", Path.Combine(WebApp.Root, "002_UserControls", "src", "App_Data"));
+            AppDomain.CurrentDomain.SetData("DataDirectory", Path.Combine(WebApp.Root, "ShtatInfo", "App_Data"));
             ShtatCSOTable table = new ShtatCSOTable(ConfigurationManager.AppSettings["PhotoQuery"], ConfigurationManager.AppSettings["DBConnect"], "3001");
 
             DataRow row = Assert.Single(table.Rows.Cast<DataRow>());
