@@ -62,34 +62,33 @@ namespace ShtatInfoDll.Helpers
         /// <summary>
         /// Получить значение свойства
         /// </summary>
-        /// <param name="serarchResult">Результат поиска</param>
+        /// <param name="searchResult">Результат поиска</param>
         /// <param name="PropertyName">Имя свойства</param>
         /// <returns>Значение свойства</returns>
-        private string GetProperty(SearchResult serarchResult, string PropertyName)
+        private string GetProperty(SearchResult searchResult, string PropertyName)
         {
-            if (serarchResult.Properties.Contains(PropertyName))
+            if (searchResult.Properties.Contains(PropertyName))
             {
-                Encoding cod = Encoding.UTF8;
-                if (serarchResult.Properties[PropertyName][0] is string)
+                if (searchResult.Properties[PropertyName][0] is string)
                 {
-                    return serarchResult.Properties[PropertyName][0].ToString();
+                    return searchResult.Properties[PropertyName][0].ToString();
                 }
-                return cod.GetString((byte[])serarchResult.Properties[PropertyName][0]);
+                return Encoding.UTF8.GetString((byte[])searchResult.Properties[PropertyName][0]);
             }
             return string.Empty;
         }
 
-        private List<string> GetPropertyList(SearchResult serarchResult, string PropertyName)
+        private List<string> GetPropertyList(SearchResult searchResult, string PropertyName)
         {
             List<string> mylist = null;
             try
             {
-                if (serarchResult.Properties.Contains(PropertyName))
+                if (searchResult.Properties.Contains(PropertyName))
                 {
                     mylist = new List<string>();
-                    foreach (string myCollection in serarchResult.Properties[PropertyName])
+                    foreach (string distinguishedName in searchResult.Properties[PropertyName])
                     {
-                        string[] strList = myCollection.Split(',');
+                        string[] strList = distinguishedName.Split(',');
                         string temp = strList[0].Split('=')[1].Trim();
                         mylist.Add(temp);
                     }
@@ -101,18 +100,18 @@ namespace ShtatInfoDll.Helpers
             return mylist;
         }
 
-        private string GetGroupFullName(SearchResult serarchResult, string PropertyName, string groupAcc)
+        private string GetGroupFullName(SearchResult searchResult, string PropertyName, string groupAcc)
         {            
             string result = string.Empty;
-            if (serarchResult.Properties.Contains(PropertyName))
+            if (searchResult.Properties.Contains(PropertyName))
             {                
-                foreach (string myCollection in serarchResult.Properties[PropertyName])
+                foreach (string distinguishedName in searchResult.Properties[PropertyName])
                 {
-                    string[] strList = myCollection.Split(',');
+                    string[] strList = distinguishedName.Split(',');
                     string temp = strList[0].Split('=')[1].Trim();
                     if (temp.ToLower() == groupAcc.ToLower())
                     {
-                        result = myCollection;
+                        result = distinguishedName;
                         break;
                     }
                 }               
@@ -159,31 +158,31 @@ namespace ShtatInfoDll.Helpers
         /// Создать подключение к бд
         /// </summary>
         /// <returns>Поисковик по БД</returns>
-        private DirectorySearcher CreateConnetcion(string bankType)
+        private DirectorySearcher CreateConnection(string bankType)
         {  
-            string loc_src1 = string.Empty;
-            string loc_src2 = string.Empty;
+            string server = string.Empty;
+            string container = string.Empty;
 
             bool ready = false;
             
             if (bankType == ConfigurationManager.AppSettings["ListItem1Value"])
             {
-                loc_src1 = ConfigurationManager.AppSettings["ADServerMain"];
-                loc_src2 = ConfigurationManager.AppSettings["ADContainerMain"];
+                server = ConfigurationManager.AppSettings["ADServerMain"];
+                container = ConfigurationManager.AppSettings["ADContainerMain"];
                 ready = true;
             }
             
             if (!ready && bankType == ConfigurationManager.AppSettings["ListItem2Value"])
             {
-                loc_src1 = ConfigurationManager.AppSettings["ADServerSecond"];
-                loc_src2 = ConfigurationManager.AppSettings["ADContainerSecond"];
+                server = ConfigurationManager.AppSettings["ADServerSecond"];
+                container = ConfigurationManager.AppSettings["ADContainerSecond"];
                 ready = true;
             }
 
             if (!ready && bankType == ConfigurationManager.AppSettings["ListItem3Value"])
             {
-                loc_src1 = ConfigurationManager.AppSettings["ADServerSecond"];
-                loc_src2 = ConfigurationManager.AppSettings["ADContainerSecondMain"];
+                server = ConfigurationManager.AppSettings["ADServerSecond"];
+                container = ConfigurationManager.AppSettings["ADContainerSecondMain"];
             }
 
             loc_bankType = bankType;
@@ -197,7 +196,7 @@ namespace ShtatInfoDll.Helpers
             {
                 entry = new DirectoryEntry();
                 entry.AuthenticationType = AuthenticationTypes.FastBind;
-                entry.Path = "LDAP://" + loc_src1;
+                entry.Path = "LDAP://" + server;
                 ready = true;
             }
 
@@ -205,15 +204,15 @@ namespace ShtatInfoDll.Helpers
             {
                 entry = new DirectoryEntry();
                 entry.AuthenticationType = AuthenticationTypes.Secure;
-                entry.Path = "LDAP://" + loc_src1;
+                entry.Path = "LDAP://" + server;
                 ready = true;
             }
 
             if (!ready && bankType == ConfigurationManager.AppSettings["ListItem3Value"])
             {
-                entry = new DirectoryEntry(loc_src1);
+                entry = new DirectoryEntry(server);
                 entry.AuthenticationType = AuthenticationTypes.Secure;
-                entry.Path = "LDAP://" + loc_src2;
+                entry.Path = "LDAP://" + container;
             }
 
             if (entry != null)
@@ -224,7 +223,7 @@ namespace ShtatInfoDll.Helpers
         }
         #endregion
         
-        #region PublicMet
+        #region PublicMethods
         /// <summary>
         /// Метод для загрузки групп пользователя
         /// </summary>
@@ -234,7 +233,7 @@ namespace ShtatInfoDll.Helpers
         public List<string> LoadGroups(string account, string bankType)
         {
             List<string> lstRes = null;
-            using (DirectorySearcher dsearcher = CreateConnetcion(bankType))
+            using (DirectorySearcher dsearcher = CreateConnection(bankType))
             {
                 string filter = "(&(objectClass=user){0})";
                 string se = String.Format("(cn={0})", EscapeLdapValue(account.Replace("EXAMPLE-DOM\\", "")));
@@ -253,7 +252,7 @@ namespace ShtatInfoDll.Helpers
         public string LoadGroupInfo(string groupAcc, string bankType)
         {
             string res = String.Empty;
-            using(DirectorySearcher dsearcher = CreateConnetcion(bankType))
+            using(DirectorySearcher dsearcher = CreateConnection(bankType))
             {
                 string filter = "(&(objectClass=group){0})";
                 groupAcc = groupAcc.Replace("\\","");
@@ -279,30 +278,27 @@ namespace ShtatInfoDll.Helpers
         public List<GoodStructure> GetUsers(string str, string type, string delimeter, string bankType, string exactType)
         {
             List<GoodStructure> goodlist = new List<GoodStructure>();
-            using (DirectorySearcher dsearcher = CreateConnetcion(bankType))
+            using (DirectorySearcher dsearcher = CreateConnection(bankType))
             {                
                 char del;
-                string s1 = delimeter;
-                if (s1 != null && s1 == @"\n")
+                if (delimeter == @"\n")
                     del = '\n';
                 else
                     del = ';';
-                string answ = str.Trim();
-                string[] marr = answ.Split(del);
+                string[] items = str.Trim().Split(del);
                 
                 if (type == ActiveDirectoryHelper.c_group_name)
                 {
-                    FillByGroups(type,dsearcher,goodlist,marr, exactType);
+                    FillByGroups(type,dsearcher,goodlist,items, exactType);
                     return goodlist;
                 }
-                for (int i = 0; i < marr.Length; i++)
+                for (int i = 0; i < items.Length; i++)
                 {                    
-                    string sfind = marr[i].Trim();
+                    string sfind = items[i].Trim();
                     if (sfind.Length > 0)
                     {
-                        SearchResultCollection searchResult = null;
-                        List<String> dummyList = null;
-                        searchResult = (SearchResultCollection)this.FindOneItem(sfind, type, dsearcher, false, out dummyList, exactType);
+                        List<String> dummyList;
+                        SearchResultCollection searchResult = this.FindOneItem(sfind, type, dsearcher, false, out dummyList, exactType);
                         AddToGoodList(goodlist, searchResult, sfind, type);
                     }              
                 }
@@ -310,30 +306,29 @@ namespace ShtatInfoDll.Helpers
             return goodlist;
         }
 
-        private void FillByGroups(string type, DirectorySearcher dsearcher, List<GoodStructure> goodlist, string[] arr, string excatType)
+        private void FillByGroups(string type, DirectorySearcher dsearcher, List<GoodStructure> goodlist, string[] arr, string exactType)
         {
             List<String> resGrouplist = null;
             for (int idxArr = 0; idxArr < arr.Length; idxArr++)
             {
                 string OneItem = arr[idxArr].Trim();
-                SearchResultCollection searchResult = null;
-                searchResult = (SearchResultCollection)this.FindOneItem(OneItem, type, dsearcher, true, out resGrouplist, excatType);
+                SearchResultCollection searchResult = this.FindOneItem(OneItem, type, dsearcher, true, out resGrouplist, exactType);
                 if (resGrouplist != null && resGrouplist.Count > 0)
                 {
                     List<String> nextList = null;
                     int idx = 0;
-                    bool isFound = false;
+                    bool notFound = false;
                     do
                     {
-                        searchResult = (SearchResultCollection)this.FindOneItem(resGrouplist[idx], c_account, dsearcher, true, out nextList, excatType);
+                        searchResult = this.FindOneItem(resGrouplist[idx], c_account, dsearcher, true, out nextList, exactType);
                         idx++;
 
-                        isFound = searchResult == null;
-                        if (!isFound)
-                            isFound = (searchResult.Count == 0);
-                        if (!isFound)
-                            isFound = (resGrouplist.Count == idx - 1);                        
-                    } while (isFound && idx < resGrouplist.Count);
+                        notFound = searchResult == null;
+                        if (!notFound)
+                            notFound = (searchResult.Count == 0);
+                        if (!notFound)
+                            notFound = (resGrouplist.Count == idx - 1);                        
+                    } while (notFound && idx < resGrouplist.Count);
                     if (searchResult != null && searchResult.Count > 0)
                     {
                         string resMemberArr = String.Empty;
@@ -342,7 +337,7 @@ namespace ShtatInfoDll.Helpers
                             resMemberArr = this.GetGroupFullName(sr, "memberof", OneItem);
                             if (resMemberArr != String.Empty)
                             {
-                                searchResult = (SearchResultCollection)this.FindOneItem(resMemberArr, c_group_full_name, dsearcher, true, out nextList, excatType);
+                                searchResult = this.FindOneItem(resMemberArr, c_group_full_name, dsearcher, true, out nextList, exactType);
                                 AddToGoodList(goodlist, searchResult, resMemberArr, c_group_full_name);
                                 break;
                             }
@@ -353,69 +348,67 @@ namespace ShtatInfoDll.Helpers
         }
         private void AddToGoodList(List<GoodStructure> goodlist, SearchResultCollection col, string sItem, string type)
         {
-            GoodStructure goodStructuc;
+            GoodStructure goodStructure;
             if ((col == null || col.Count <= 0) && (type != c_group_name || type != c_group_full_name))
             {
-                goodStructuc = new GoodStructure();                
-                string localtype = type;
-                switch (localtype)
+                goodStructure = new GoodStructure();                
+                switch (type)
                 {
                     case c_account:
-                        goodStructuc.SamAccountName = sItem;
+                        goodStructure.SamAccountName = sItem;
                         break;
                     case c_name:
-                        goodStructuc.DisplayName = sItem;
+                        goodStructure.DisplayName = sItem;
                         break;
                     case c_tabnum:
-                        goodStructuc.EmployeeId = sItem;
+                        goodStructure.EmployeeId = sItem;
                         break;
                     case c_department:
-                        goodStructuc.Description = sItem;
+                        goodStructure.Description = sItem;
                         break;
                     case c_position:
-                        goodStructuc.Position = sItem;
+                        goodStructure.Position = sItem;
                         break;
                     case c_sector:
-                        goodStructuc.Sector = sItem;
+                        goodStructure.Sector = sItem;
                         break;
                     case c_company:
-                        goodStructuc.Company = sItem;
+                        goodStructure.Company = sItem;
                         break;
                 }
-                goodStructuc.Color = "red";
-                goodlist.Add(goodStructuc);
+                goodStructure.Color = "red";
+                goodlist.Add(goodStructure);
             }
             else
             {
                 foreach (SearchResult sr in col)
                 {
-                    goodStructuc = new GoodStructure();
-                    goodStructuc.SamAccountName = this.GetProperty(sr, "cn");
-                    goodStructuc.DisplayName = this.GetProperty(sr, "DisplayName");
-                    goodStructuc.EmailAddress = this.GetProperty(sr, "mail");
-                    goodStructuc.EmployeeId = this.GetProperty(sr, "postalcode");
-                    goodStructuc.Description = this.GetProperty(sr, "Description");
-                    goodStructuc.Phone = this.GetProperty(sr, "TelephoneNumber");
-                    goodStructuc.Position = this.GetProperty(sr, "Title");
-                    goodStructuc.Sector = this.GetProperty(sr, "Department");
-                    goodStructuc.Company = this.GetProperty(sr, "Company");
-                    goodStructuc.Color = "black";
-                    goodStructuc.Address = this.GetProperty(sr, "l") + Environment.NewLine + this.GetProperty(sr, "streetaddress") + Environment.NewLine + (this.GetProperty(sr, "physicaldeliveryofficename") == "" ? "" : "кабинет: ") + this.GetProperty(sr, "physicaldeliveryofficename");
-                    goodStructuc.Memberof = this.GetProperty(sr, "Memberof");
+                    goodStructure = new GoodStructure();
+                    goodStructure.SamAccountName = this.GetProperty(sr, "cn");
+                    goodStructure.DisplayName = this.GetProperty(sr, "DisplayName");
+                    goodStructure.EmailAddress = this.GetProperty(sr, "mail");
+                    goodStructure.EmployeeId = this.GetProperty(sr, "postalcode");
+                    goodStructure.Description = this.GetProperty(sr, "Description");
+                    goodStructure.Phone = this.GetProperty(sr, "TelephoneNumber");
+                    goodStructure.Position = this.GetProperty(sr, "Title");
+                    goodStructure.Sector = this.GetProperty(sr, "Department");
+                    goodStructure.Company = this.GetProperty(sr, "Company");
+                    goodStructure.Color = "black";
+                    goodStructure.Address = this.GetProperty(sr, "l") + Environment.NewLine + this.GetProperty(sr, "streetaddress") + Environment.NewLine + (this.GetProperty(sr, "physicaldeliveryofficename") == "" ? "" : "кабинет: ") + this.GetProperty(sr, "physicaldeliveryofficename");
+                    goodStructure.Memberof = this.GetProperty(sr, "Memberof");
 
-                    goodlist.Add(goodStructuc);
+                    goodlist.Add(goodStructure);
                 }
             }
         }
 
-        public GoodStructure getDataForCurrentUser(string inaccount, string bankType, string excatType)
+        public GoodStructure getDataForCurrentUser(string inaccount, string bankType, string exactType)
         {
             GoodStructure userDatainfo = null;
-            using (DirectorySearcher dsearcher = CreateConnetcion(bankType))
+            using (DirectorySearcher dsearcher = CreateConnection(bankType))
             {
                 List<String> resGrouplist = null;
-                SearchResultCollection searchResult = null;
-                searchResult = (SearchResultCollection)this.FindOneItem(inaccount, c_account, dsearcher, true, out resGrouplist, excatType);
+                SearchResultCollection searchResult = this.FindOneItem(inaccount, c_account, dsearcher, true, out resGrouplist, exactType);
                 if (searchResult != null && searchResult.Count > 0)
                 {
                     userDatainfo = new GoodStructure();
@@ -449,7 +442,7 @@ namespace ShtatInfoDll.Helpers
             SearchResultCollection ret = null;
             string filter;
             string se;
-            DirectorySearcher forParam = new DirectorySearcher(dsearcher.SearchRoot);
+            DirectorySearcher searcher = new DirectorySearcher(dsearcher.SearchRoot);
 
             try
             {
@@ -459,9 +452,8 @@ namespace ShtatInfoDll.Helpers
                     filter = "(&(objectClass=group){0})";
                 }
                 se = String.Empty;
-                forParam.PageSize = 30;
-                string type2 = type;
-                switch (type2)
+                searcher.PageSize = 30;
+                switch (type)
                 {
                     case ActiveDirectoryHelper.c_account:
                         if (isExact)
@@ -581,8 +573,8 @@ namespace ShtatInfoDll.Helpers
                         se += "(mail=*)";
                 }
                 filter = String.Format(filter, se);
-                forParam.Filter = filter;
-                ret = forParam.FindAll();
+                searcher.Filter = filter;
+                ret = searcher.FindAll();
                 resAcc = null;
                 if (ret != null && ret.Count > 0 && type == ActiveDirectoryHelper.c_group_name)
                 {
@@ -595,9 +587,9 @@ namespace ShtatInfoDll.Helpers
             }
             finally
             {
-                if (forParam != null)
+                if (searcher != null)
                 {
-                    forParam.Dispose();
+                    searcher.Dispose();
                 }
             }
 
