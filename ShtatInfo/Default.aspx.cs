@@ -18,7 +18,7 @@ namespace ShtatInfo
         /// <summary>
         /// Обработчик события, разрешающего работу с кнопкой поиска групп доступа
         /// </summary>
-        void enableGroupsButtonableGroupsButton(object sender, EventArgs e)
+        void Users1_enableGroupsButton(object sender, EventArgs e)
         {
             btnSelUserAndGroups.Visible = true;
         }
@@ -43,11 +43,11 @@ namespace ShtatInfo
             // подписываемся на событие контрола __Users1, разрешающее кнопку поиска групп
             if (this.Users1.enableGroupsButton == null)
             {
-                this.Users1.enableGroupsButton += enableGroupsButtonableGroupsButton;
+                this.Users1.enableGroupsButton += Users1_enableGroupsButton;
             }
 
             // помещаем в контрол пользоватедей, информацию, о том какое обьединение банка может быть доступно
-            this.Users1.cbBank = ((ListEditItem)cbBank.SelectedItem).Text;
+            this.Users1.cbBank = cbBank.SelectedItem.Text;
 
 
             // на первой загрузке формы - генерируем guid

@@ -31,12 +31,11 @@ namespace ShtatInfo.UserControls
             // Нужно для загрузки групп доступа
             if (e.Parameters.StartsWith("LoadGroups"))
             {
-                string parameters = e.Parameters;
-                string[] operType = parameters.Split(';');
+                string[] callbackParams = e.Parameters.Split(';');
 
                 // если 'selectedUserGrid' = '', то текущий пользователь, 
                 // иначе выбранный пользователя
-                string selectedUserGrid = operType[1];     
+                string selectedUserGrid = callbackParams[1];     
                 string account = string.Empty;
 
                 if (selectedUserGrid == string.Empty)
@@ -58,10 +57,10 @@ namespace ShtatInfo.UserControls
 
 
                 // обьединение банка, в котором будет отображаться пользователь
-                string cbBank = operType[2];
+                string cbBank = callbackParams[2];
                 if (cbBank != string.Empty)
                 {
-                    cbBank = operType[2];
+                    cbBank = callbackParams[2];
                 }
                 else
                 {

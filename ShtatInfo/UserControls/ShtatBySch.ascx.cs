@@ -28,7 +28,7 @@ namespace ShtatInfo.UserControls
             if (gvShtatBySch.JSProperties.ContainsKey("cp_guid"))
             {
                 // ключ строки мастер-таблицы в gridView, в котором отображаются пользователи
-                uint rwIdx = Convert.ToUInt32(((ASPxGridView)sender).GetMasterRowKeyValue());
+                uint rowKey = Convert.ToUInt32(((ASPxGridView)sender).GetMasterRowKeyValue());
 
                 UsersTable selusr = (Session["selusr" + gvShtatBySch.JSProperties["cp_guid"]] as UsersTable);
                 
@@ -36,13 +36,13 @@ namespace ShtatInfo.UserControls
                 
                 if (selusr == null) { return; }
 
-                System.Data.DataRow drSelusr = selusr.Rows.Find(rwIdx);
+                System.Data.DataRow drSelusr = selusr.Rows.Find(rowKey);
 
                 // получили табельный выбранного пользователя
                 string selusrTabN = drSelusr["TabNum"].ToString();
 
-                ShtatCSOTable ShtatCSOTable = new ShtatCSOTable(ConfigurationManager.AppSettings["PhotoQuery"], ConfigurationManager.AppSettings["DBConnect"], selusrTabN);
-                gvShtatBySch.DataSource = ShtatCSOTable;
+                ShtatCSOTable shtatCSOTable = new ShtatCSOTable(ConfigurationManager.AppSettings["PhotoQuery"], ConfigurationManager.AppSettings["DBConnect"], selusrTabN);
+                gvShtatBySch.DataSource = shtatCSOTable;
 
             }
 

@@ -158,17 +158,8 @@ namespace ShtatInfo.UserControls
             // если event принадлежит, что нужно выводить результат поиска
             if (e.Parameters.StartsWith("LoadSelectUsrs"))
             {
-                string parameters = e.Parameters;
-
                 // через сепаратор получаем критерии поиска
-                char[] delim = { '|' };
-                string[] txtXtoOper;
-
-                txtXtoOper = parameters.Split(delim); // разделили результат - на составные
-
-
-                string batchparameter = txtXtoOper[1]; // критерий поиска
-                string fio = txtXtoOper[2];
+                string[] searchParams = e.Parameters.Split('|'); // разделили результат - на составные
 
 
                 // 1. проверка - является ли пользователь, который зашел в приложение аутентифицированным для просмотра кнопок и сведений
@@ -197,7 +188,7 @@ namespace ShtatInfo.UserControls
                 bool isAccessPhotos = Security.Security.IsAccess(depart, ConfigurationManager.AppSettings["AccessPhotosDepart"]);
 
 
-                UsersTable usersTable = new UsersTable(txtXtoOper[1], txtXtoOper[2], txtXtoOper[3], txtXtoOper[4], txtXtoOper[5], isAccessAllAccounts);
+                UsersTable usersTable = new UsersTable(searchParams[1], searchParams[2], searchParams[3], searchParams[4], searchParams[5], isAccessAllAccounts);
 
                 // сохраняем найденных пользователей в сессии
                 Session["selusr" + HttpContext.Current.Items["guid"].ToString()] = usersTable;

@@ -62,15 +62,13 @@ namespace ShtatInfo.UserControls
             // вывести результат поиска групп каждого пользователя, в том случае - если найдены выбранные пользователи и для них введена дата поиска групп
             if (e.Parameters.StartsWith("gvUsersAndGroupsUpdate") && gvUsersAndGroups.JSProperties.ContainsKey("cp_guid"))
             {
-                string parameters = e.Parameters;
-
                 // Важный код:
                 // __ Получили набор параметров 'gvUsersAndGroupsUpdate|Val|Val|Val|Val|Val'
                 // __ И с помощью него получили таблицу 'ShtatInfoDll.Tables.UsersTable' - 
                 // __ - теперь её необходимо обрабатывать
-                string[] txtXtoOper = parameters.Split('|');
+                string[] searchParams = e.Parameters.Split('|');
                 bool isAccessAllAccounts = this.isAccessAllAccounts();
-                UsersTable usersTable = new UsersTable(txtXtoOper[1], txtXtoOper[2], txtXtoOper[3], txtXtoOper[4], txtXtoOper[5], isAccessAllAccounts); // 1- batchparameter, 2- FIO, 3- other, 4- edInput
+                UsersTable usersTable = new UsersTable(searchParams[1], searchParams[2], searchParams[3], searchParams[4], searchParams[5], isAccessAllAccounts); // 1- текст, 2- тип поиска, 3- разделитель, 4- банк, 5- режим
                 UsersGroupsTable ugTable = new UsersGroupsTable();
 
                 foreach (DataRow drUser in usersTable.Rows)
@@ -78,10 +76,10 @@ namespace ShtatInfo.UserControls
                     // поиск групп доступа для текущего пользователя/или выбранного из Gridview пользователя, 'account'
                     ActiveDirectoryHelper adHelper = new ActiveDirectoryHelper(isAccessAllAccounts);
                     object account = drUser["Account"];
-                    List<string> listGroups = adHelper.LoadGroups(account.ToString(), txtXtoOper[4]);
-                    if (listGroups != null && listGroups.Count() > 0)
+                    List<string> listGroups = adHelper.LoadGroups(account.ToString(), searchParams[4]);
+                    if (listGroups != null && listGroups.Count > 0)
                     {
-                        GroupTable gTable = new GroupTable(listGroups, txtXtoOper[4]);  // Загружаем данные в таблицу и отображаем в GridView
+                        GroupTable gTable = new GroupTable(listGroups, searchParams[4]);  // Загружаем данные в таблицу и отображаем в GridView
 
                         foreach (DataRow drGTable in gTable.Rows)
                         {
