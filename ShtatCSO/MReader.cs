@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Windows.Forms;
 using System.Data.OracleClient;
 
 
@@ -44,8 +43,8 @@ namespace ShtatCSO
             return result;
         }
 
-        //Инициализация соединения
-        private static OracleCommand initCon(string query, OracleConnection con, List<Param> lparam)
+        //Инициализация команды запроса
+        private static OracleCommand initCommand(string query, OracleConnection con, List<Param> lparam)
         {
             OracleCommand cmd = new OracleCommand();
             cmd.Connection = con;
@@ -64,7 +63,7 @@ namespace ShtatCSO
         public string LoadFromDB(string query, List<Param> lparam = null)
         {
             string result = String.Empty;
-            OracleCommand cmd = initCon(query, con, lparam);
+            OracleCommand cmd = initCommand(query, con, lparam);
             OracleDataReader reader = null;
             try
             {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Data;
-using System.Windows.Forms;
 using System.Runtime.Serialization;
 using System.Data.OracleClient;
 
@@ -23,10 +22,10 @@ namespace ShtatCSO
             TableName = "ShtatCSOTable";
         }
 
-        public ShtatCSOTable(string Qery, string ConStr, string tabNum = "7053")
+        public ShtatCSOTable(string query, string conStr, string tabNum = "7053")
         {
-            query = Qery;
-            conStr = ConStr;
+            this.query = query;
+            this.conStr = conStr;
             this.TableName = "ShtatCSOTable";
             this.Columns.Add(Id, typeof(uint));
             this.Columns[0].AutoIncrement = true;
