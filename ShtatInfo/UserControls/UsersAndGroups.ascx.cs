@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Linq;
 using System.Web;
 using System.Web.UI;
 using DevExpress.Web.ASPxGridView;
